@@ -1,0 +1,33 @@
+using SelmeNex.Shared.Enums.Extensions;
+
+namespace SelmeNex.Shared.Enums.Helpers;
+
+/// <summary>
+/// Segédosztály a nyelvekkel kapcsolatos műveletekhez.
+/// </summary>
+public static class LanguageHelper
+{
+    /// <summary>
+    /// Visszaadja a jelenlegi felhasználói felület nyelvét.
+    /// </summary>
+    /// <returns>ELanguage</returns>
+    public static ELanguage GetCurrentUICultureLanguage()
+    {
+        // Matching is on the full culture name, so a UI culture of plain "en" or "en-US" finds no
+        // language even though English is supported.
+        string currentUICultureName = System.Globalization.CultureInfo.CurrentUICulture.Name;
+        foreach (ELanguage language in Enum.GetValues<ELanguage>())
+        {
+            if (language.IsUserInterface() &&
+                           language.GetCultureInfo().Name == currentUICultureName)
+            {
+                return language;
+            }
+        }
+
+        // Reached whenever the current UI culture is not one of the user-interface languages'
+        // exact culture names.
+        throw new InvalidOperationException("A jelenlegi felhasználói felület nyelve (" +
+                currentUICultureName + ") nem támogatott.");
+    }
+}
