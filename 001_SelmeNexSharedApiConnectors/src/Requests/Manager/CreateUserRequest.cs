@@ -1,0 +1,12 @@
+namespace SelmeNex.Shared.ApiConnectors.Requests.Manager
+{
+    /// <summary>
+    /// The new user's credentials, the same ones the Manager LoginRequest sends.
+    /// </summary>
+    public sealed class CreateUserRequest
+    {
+        public string Email { get; set; } = default!;
+
+        public string Password { get; set; } = default!;
+    }
+}
