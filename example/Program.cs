@@ -39,7 +39,7 @@ var apiClient = new AIClientApiClient(NewHttpClient());
 apiClient.SetLicenceKey(options.ApiKey!);
 var client = new AIClientService(apiClient, loggerFactory.CreateLogger<AIClientService>());
 
-const string email = "orvos@rendelo.example", password = "Jelszo-123";
+const string email = "orvos@rendelo.example", password = "Jelszo-123", message = "Két napja lázas, köhög.";
 
 // Admin side: onboarding, login, ids, prompts, the assistant, speech-to-text, subscription, usage
 var refusal = await admin.CreateMedAssistUserAsync(new CreateMedAssistUserRequest
@@ -68,11 +68,11 @@ Console.WriteLine($"Prompt létrehozva: {promptId}, felhasználóhoz adva: {awai
 var names = await admin.GetPromptNameListAsync(userId);
 Console.WriteLine($"A felhasználó promptjai: {string.Join(", ", names.Select(n => n.Name))}");
 
-var custom = await admin.AskCustomPromptAsync(new CustomPromptRequest { PromptId = promptId, UserMessage = "Két napja lázas, köhög.", Language = ELanguage.Hungarian });
+var custom = await admin.AskCustomPromptAsync(new CustomPromptRequest { PromptId = promptId, UserMessage = message, Language = ELanguage.Hungarian });
 foreach (var section in custom?.Data.Sections ?? [])
     Console.WriteLine($"Egyedi prompt, {section.Key}: {section.Value}");
 
-var answer = await admin.AskMedAssistAsync(new AIAssistantRequest { UserMessage = "Két napja lázas, köhög.", Language = ELanguage.Hungarian });
+var answer = await admin.AskMedAssistAsync(new AIAssistantRequest { UserMessage = message, Language = ELanguage.Hungarian });
 Console.WriteLine($"Asszisztens, Anamnézis: {answer?.Data.Anamnezis} (tokenek: {answer?.InputTokenCount}/{answer?.OutputTokenCount})");
 
 Console.WriteLine($"STT: {await admin.RunSttAsync([0x52, 0x49, 0x46, 0x46, 0x00, 0x01], language)}");
