@@ -61,6 +61,8 @@ public class AIAdminServiceTests
         var problem = await Call(new RecordingHandler(HttpStatusCode.BadRequest,
             "{\"TITLE\":\"Hibás\",\"status\":400,\"errors\":{\"Email\":[\"Foglalt.\"]}}", "application/problem+json").Admin(), call);
         Assert.Equal(("Hibás", 400, "Foglalt."), (problem!.Title, problem.Status, problem.Errors!["Email"][0]));
+        foreach (var unreadable in new[] { "", "Hibás kérés", "null" })
+            Assert.Equal(400, (await Call(new RecordingHandler(HttpStatusCode.BadRequest, unreadable, "text/plain").Admin(), call))!.Status);
 
         var other = await Call(new RecordingHandler(HttpStatusCode.InternalServerError, "boom", "text/plain").Admin(), call);
         Assert.Equal((500, "boom"), (other!.Status, other.Detail));

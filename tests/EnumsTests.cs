@@ -81,6 +81,10 @@ public class EnumsTests
         {
             CultureInfo.CurrentUICulture = new CultureInfo("hu-HU");
             Assert.Equal(ELanguage.Hungarian, LanguageHelper.GetCurrentUICultureLanguage());
+            CultureInfo.CurrentUICulture = new CultureInfo("en-US");
+            Assert.Equal(ELanguage.English, LanguageHelper.GetCurrentUICultureLanguage());
+            CultureInfo.CurrentUICulture = new CultureInfo("ar");
+            Assert.Equal(ELanguage.Arabic, LanguageHelper.GetCurrentUICultureLanguage());
             CultureInfo.CurrentUICulture = new CultureInfo("de-DE");
             Assert.Throws<InvalidOperationException>(() => LanguageHelper.GetCurrentUICultureLanguage());
         }

@@ -26,13 +26,13 @@ public class RestApiClientTests
         client.SetLicenceKey("key");
 
         await client.GetAsync("/a");
+        await client.PostAsync("/c", new StringContent("x"));
         client.SetAccessToken(" ");
         await client.DeleteAsync("/b");
 
-        Assert.Equal("Bearer tok", handler.Requests[0].Headers.Authorization!.ToString());
-        Assert.Equal(["key"], handler.Requests[0].Headers.GetValues("X-Api-Key"));
-        Assert.Null(handler.Requests[1].Headers.Authorization);
-        Assert.Equal(["key"], handler.Requests[1].Headers.GetValues("X-Api-Key"));
+        Assert.All(handler.Requests.Take(2), r => Assert.Equal("Bearer tok", r.Headers.Authorization!.ToString()));
+        Assert.All(handler.Requests, r => Assert.Equal(["key"], r.Headers.GetValues("X-Api-Key")));
+        Assert.Null(handler.Requests[2].Headers.Authorization);
     }
 
     [Fact]

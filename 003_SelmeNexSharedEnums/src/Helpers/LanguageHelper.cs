@@ -13,20 +13,20 @@ public static class LanguageHelper
     /// <returns>ELanguage</returns>
     public static ELanguage GetCurrentUICultureLanguage()
     {
-        // Matching is on the full culture name, so a UI culture of plain "en" or "en-US" finds no
-        // language even though English is supported.
+        // Matching is on the language part of the culture, so a UI culture of plain "en" or
+        // "en-US" finds English.
         string currentUICultureName = System.Globalization.CultureInfo.CurrentUICulture.Name;
         foreach (ELanguage language in Enum.GetValues<ELanguage>())
         {
             if (language.IsUserInterface() &&
-                           language.GetCultureInfo().Name == currentUICultureName)
+                           language.GetCultureInfo().TwoLetterISOLanguageName == System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName)
             {
                 return language;
             }
         }
 
-        // Reached whenever the current UI culture is not one of the user-interface languages'
-        // exact culture names.
+        // Reached whenever the current UI culture's language is not one of the user-interface
+        // languages.
         throw new InvalidOperationException("A jelenlegi felhasználói felület nyelve (" +
                 currentUICultureName + ") nem támogatott.");
     }

@@ -71,12 +71,12 @@ namespace SelmeNex.Shared.ApiConnectors.Clients.Implementation
         }
 
         /// <summary>
-        /// Passes straight to HttpClient without building a request, so ApplyAuthHeaders is not
-        /// called here.
+        /// Sends the content through PostRawAsync, so the auth headers are applied as on every
+        /// other call.
         /// </summary>
         public Task<HttpResponseMessage> PostAsync(
             string relativeUrl, HttpContent content, CancellationToken ct = default)
-            => _http.PostAsync(relativeUrl, content, ct);
+            => PostRawAsync(relativeUrl, content, ct: ct);
 
         public async Task<HttpResponseMessage> GetAsync(
             string relativeUrl, CancellationToken ct = default)

@@ -164,19 +164,22 @@ namespace SelmeNex.Shared.ApiConnectors.Services.Implementation
                 request?.User?.Email, response.StatusCode, raw
             );
 
-            // Only a 400 response is read as a ProblemDetails JSON body; any other failure status
-            // is wrapped into a synthetic DTO below. An empty or non-JSON 400 body makes
-            // Deserialize throw, and that exception is not caught here.
+            // Only a 400 response is read as a ProblemDetails JSON body; any other failure status,
+            // and a 400 whose body is empty, non-JSON or "null", is wrapped into a synthetic DTO
+            // below.
             if (response.StatusCode == System.Net.HttpStatusCode.BadRequest)
             {
-                // Próbáljuk ProblemDetails formátumként értelmezni
-                var details = System.Text.Json.JsonSerializer.Deserialize<ValidationProblemDetailsDto>(
-                    raw,
-                    new System.Text.Json.JsonSerializerOptions { PropertyNameCaseInsensitive = true }
-                );
-                // Deserialize can return null for a JSON "null" body, and null here means the same
-                // as success to the caller, so a 400 with that body reads as no error.
-                return details;
+                try
+                {
+                    // Próbáljuk ProblemDetails formátumként értelmezni
+                    var details = System.Text.Json.JsonSerializer.Deserialize<ValidationProblemDetailsDto>(
+                        raw,
+                        new System.Text.Json.JsonSerializerOptions { PropertyNameCaseInsensitive = true }
+                    );
+                    if (details != null)
+                        return details;
+                }
+                catch (JsonException) { }
             }
 
             // Nem standard hiba: visszaadjuk egyszerűsített DTO-ként
@@ -273,13 +276,13 @@ namespace SelmeNex.Shared.ApiConnectors.Services.Implementation
         /// <returns>AIMedAssistantAnswer vagy null hibánál</returns>
         public async Task<AIMedAssistantAnswer?> AskMedAssistAsync(AIAssistantRequest request, string acceptLanguage = "hu-HU", CancellationToken ct = default)
         {
-            // Only the message length is logged, not its text. acceptLanguage appears only in this
-            // log line and is not passed to PostAsync.
+            // Only the message length is logged, not its text. acceptLanguage is sent as the
+            // Accept-Language header, as on RunSttAsync.
             _logger.LogInformation("AIAdminService: AskMedAssist hívás. Lang={Lang}, MsgLength={Len}", acceptLanguage, request?.UserMessage?.Length ?? 0);
 
             // request may be null here, as the null-conditional in the log line allows; it is
             // passed on as is.
-            using var response = await _client.PostAsync("/AskMedAssist", request, ct);
+            using var response = await _client.PostRawAsync("/AskMedAssist", JsonContent.Create(request), acceptLanguage, ct);
 
             if (!response.IsSuccessStatusCode)
             {
@@ -385,16 +388,20 @@ namespace SelmeNex.Shared.ApiConnectors.Services.Implementation
             );
 
             // Same error mapping as CreateMedAssistUserAsync: only 400 is parsed as
-            // ProblemDetails, other statuses become a synthetic DTO with the raw body as Detail.
+            // ProblemDetails, other statuses and unreadable 400 bodies become a synthetic DTO with
+            // the raw body as Detail.
             if (response.StatusCode == System.Net.HttpStatusCode.BadRequest)
             {
-                var details = System.Text.Json.JsonSerializer.Deserialize<ValidationProblemDetailsDto>(
-                    raw,
-                    new System.Text.Json.JsonSerializerOptions { PropertyNameCaseInsensitive = true }
-                );
-                // A JSON "null" body on a 400 yields null here, which the caller cannot tell apart
-                // from success.
-                return details;
+                try
+                {
+                    var details = System.Text.Json.JsonSerializer.Deserialize<ValidationProblemDetailsDto>(
+                        raw,
+                        new System.Text.Json.JsonSerializerOptions { PropertyNameCaseInsensitive = true }
+                    );
+                    if (details != null)
+                        return details;
+                }
+                catch (JsonException) { }
             }
 
             return new ValidationProblemDetailsDto
@@ -489,10 +496,10 @@ namespace SelmeNex.Shared.ApiConnectors.Services.Implementation
         /// </summary>
         public async Task<AICustomPromptAnswer?> AskCustomPromptAsync(CustomPromptRequest request, string acceptLanguage = "hu-HU", CancellationToken ct = default)
         {
-            // acceptLanguage is logged but not sent with this request.
+            // acceptLanguage is logged and sent as the Accept-Language header.
             _logger.LogInformation("AIAdminService: AskCustomPrompt hívás. Lang={Lang}, PromptId={PromptId}, MsgLength={Len}", acceptLanguage, request?.PromptId, request?.UserMessage?.Length ?? 0);
 
-            using var response = await _client.PostAsync("/AskCustomPrompt", request, ct);
+            using var response = await _client.PostRawAsync("/AskCustomPrompt", JsonContent.Create(request), acceptLanguage, ct);
 
             if (!response.IsSuccessStatusCode)
             {
