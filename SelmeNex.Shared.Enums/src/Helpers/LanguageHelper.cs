@@ -1,4 +1,5 @@
 using SelmeNex.Shared.Enums.Extensions;
+using System.Globalization;
 
 namespace SelmeNex.Shared.Enums.Helpers;
 
@@ -15,11 +16,11 @@ public static class LanguageHelper
     {
         // Matching is on the language part of the culture, so a UI culture of plain "en" or
         // "en-US" finds English.
-        string currentUICultureName = System.Globalization.CultureInfo.CurrentUICulture.Name;
+        string currentUICultureName = CultureInfo.CurrentUICulture.Name;
         foreach (ELanguage language in Enum.GetValues<ELanguage>())
         {
             if (language.IsUserInterface() &&
-                           language.GetCultureInfo().TwoLetterISOLanguageName == System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName)
+                           language.GetCultureInfo().TwoLetterISOLanguageName == CultureInfo.CurrentUICulture.TwoLetterISOLanguageName)
             {
                 return language;
             }

@@ -167,14 +167,14 @@ namespace SelmeNex.Shared.ApiConnectors.Services.Implementation
             // Only a 400 response is read as a ProblemDetails JSON body; any other failure status,
             // and a 400 whose body is empty, non-JSON or "null", is wrapped into a synthetic DTO
             // below.
-            if (response.StatusCode == System.Net.HttpStatusCode.BadRequest)
+            if (response.StatusCode == HttpStatusCode.BadRequest)
             {
                 try
                 {
                     // Próbáljuk ProblemDetails formátumként értelmezni
-                    var details = System.Text.Json.JsonSerializer.Deserialize<ValidationProblemDetailsDto>(
+                    var details = JsonSerializer.Deserialize<ValidationProblemDetailsDto>(
                         raw,
-                        new System.Text.Json.JsonSerializerOptions { PropertyNameCaseInsensitive = true }
+                        new JsonSerializerOptions { PropertyNameCaseInsensitive = true }
                     );
                     if (details != null)
                         return details;
@@ -390,13 +390,13 @@ namespace SelmeNex.Shared.ApiConnectors.Services.Implementation
             // Same error mapping as CreateMedAssistUserAsync: only 400 is parsed as
             // ProblemDetails, other statuses and unreadable 400 bodies become a synthetic DTO with
             // the raw body as Detail.
-            if (response.StatusCode == System.Net.HttpStatusCode.BadRequest)
+            if (response.StatusCode == HttpStatusCode.BadRequest)
             {
                 try
                 {
-                    var details = System.Text.Json.JsonSerializer.Deserialize<ValidationProblemDetailsDto>(
+                    var details = JsonSerializer.Deserialize<ValidationProblemDetailsDto>(
                         raw,
-                        new System.Text.Json.JsonSerializerOptions { PropertyNameCaseInsensitive = true }
+                        new JsonSerializerOptions { PropertyNameCaseInsensitive = true }
                     );
                     if (details != null)
                         return details;
