@@ -616,7 +616,7 @@ namespace SelmeNex.Shared.ApiConnectors.Services.Implementation
         {
             _logger.LogInformation("AIAdminService: DeletePromptAsync hívás. PromptId={PromptId}", promptId);
 
-            // Both ids are placed in the path via Guid.ToString, so no escaping is needed.
+            // The id is placed in the path via Guid.ToString, so no escaping is needed.
             using var resp = await _client.DeleteAsync($"/Api/Prompt/{promptId}/DeletePrompt", ct);
             if (!resp.IsSuccessStatusCode)
             {
